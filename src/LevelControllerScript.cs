@@ -57,7 +57,7 @@ public class LevelControllerScript : MonoBehaviour {
 	bool freezeQueueUntilNoEnemies;
 
 	//Used for simple locker encryption
-	private static string passkey = "PLACEHOLDER_PASSKEY";
+	private static string passkey = "PASSKEY_PLACEHOLDER";
 
 	void Awake () {
 		nextEventReady = true;

@@ -46,7 +46,7 @@ public class MissilePropertiesScript : MonoBehaviour {
 		//Missile touching the screen bounds collider is destroyed
 		if (other.gameObject.layer == 20) {
 			// Boundaries of any other type let the missile pass without exploding.
-			if (other.gameObject.GetComponent<BoundaryScript>().boundaryType == BoundaryScript.bLayers.ScreenBoundary) {
+			if (other.gameObject.GetComponent<BoundaryScript>().boundaryType == BoundaryScript.BoundaryType.DestroyEverything) {
 				Destroy (gameObject);
 			}
 		

@@ -20,7 +20,7 @@ public class SaveStatusScript : MonoBehaviour {
 			if (SecurePlayerPrefs.HasKey (worldName)){
 				// A sector opens when the saved number is at least its own; a value that will not
 				// parse throws here.
-				if (int.Parse(SecurePlayerPrefs.GetString (worldName, "password")) >= sector){
+				if (int.Parse(SecurePlayerPrefs.GetString (worldName, "PASSKEY_PLACEHOLDER")) >= sector){
 					EnableSector();
 				} else {
 					DisableSector();
