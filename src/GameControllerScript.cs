@@ -385,6 +385,7 @@ public class GameControllerScript : MonoBehaviour
     {
         UpdatePlayerRewards();
         GUIPauseMenu.SetActive(false);
+        Time.timeScale = 1f;
         Q_ActivateScreenTransition(blackClear, black, false, false, colorTransitionTime);
         Q_Wait(colorTransitionTime);
         Q_DestroyCurrentLevel();
@@ -436,6 +437,7 @@ public class GameControllerScript : MonoBehaviour
     {
         print("adding credits..");
         CoreshipShop.GetComponent<CoreshipShopScript>().AddCredits(gameCredits);
+        gameCredits = 0;
     }
 
     public void PlayerSetAutoPilot(bool value)

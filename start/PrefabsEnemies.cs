@@ -197,7 +197,9 @@ static partial class Scene
 		beam.fireRate = 4f;
 		beam.triggerFire = true;
 
-		// The crab opens its claws once past the crossing line, then raises its turret and starts firing.
+		// The crab opens its claws soon after it appears, then raises its turret and starts firing. Its
+		// actuator runs from the start, not from the crossing line: finished while the crab is still
+		// invulnerable, it has no tween left whose completion could reach a destroyed crab.
 		GameObject crab = Enemy("Crab", 4, 50, 16f, 2f, 2f);
 		GameObject clawL = Obj("Claw L", crab, -0.6f, 0.6f), clawR = Obj("Claw R", crab, 0.6f, 0.6f);
 		Sprite(clawL, "claw");
@@ -210,8 +212,7 @@ static partial class Scene
 		crabWeapons.turretMounted = new[] { Turret(Obj("Crab Turret", crab), shot).gameObject };
 		Add<AudioSource>(crab);
 		ActuatorScript actuator = Add<ActuatorScript>(crab);
-		actuator.enabled = false;
-		actuator.delay = 0.5f;
+		actuator.delay = 0.3f;
 		actuator.changeTime = 0.5f;
 		actuator.componentArray = new[] {
 			new ActuatorScript.ComponentStruct { shipComponent = clawL, newPosition = new Vector3(-1.4f, 1f, 0f) },
@@ -228,7 +229,7 @@ static partial class Scene
 
 		Blueship(Enemy("Blueship2", 6, 60, 16f, 2.5f, 2.5f), false, 3f);
 		Blueship(Enemy("Blueship3", 6, 60, 16f, 2.5f, 2.5f), true, 2f);
-		Armed(Enemy("Battleship Icarus", 40, 500, 18f, 6f, 4f), new[] { gun, gun }, new[] { turret, turret }, none, 1f, 2f, 2f);
-		Blueship(Enemy("Battleship Nemesis", 60, 800, 12f, 6f, 4f), true, 4f);
+		Armed(Enemy("Battleship Icarus", 150, 500, 18f, 6f, 4f), new[] { gun, gun }, new[] { turret, turret }, none, 1f, 2f, 2f);
+		Blueship(Enemy("Battleship Nemesis", 200, 800, 12f, 6f, 4f), true, 4f);
 	}
 }

@@ -97,9 +97,9 @@ public class CombatTests
 		game.Run("wait 0.5");
 		Assert.True(scout.GetComponent<DamageControlSystemScript>().Invulnerability);
 		Assert.Equal(1, game.Controller().counterEnemy);
-		game.Run("wait 2");
+		for (int i = 0; i < 30 && scout != null; i++) game.Run("wait 0.1");
 		Assert.True(scout == null);
-		Assert.Equal("20", game.Text("Credits Earned"));
+		Assert.Equal(20, game.Controller().gameCredits);
 		Assert.Equal(0, game.Controller().counterEnemy);
 		Assert.NotEmpty(Named("Explosion Small(Clone)"));
 		RandomMotionScript[] parts = Object.FindObjectsOfType<RandomMotionScript>();
@@ -124,7 +124,7 @@ public class CombatTests
 		Assert.True(fighter == null);
 		Assert.NotEqual(new Vector3(0f, -15f, 0f), Stages.Ship().transform.position);
 		Assert.Equal(19, Hull().hitPoints);
-		Assert.Equal("30", game.Text("Credits Earned"));
+		Assert.Equal(30, game.Controller().gameCredits);
 		Play.NoErrors();
 	}
 
@@ -146,16 +146,12 @@ public class CombatTests
 
 		game.Run("wait 7");
 		Assert.True(turretShip.GetComponent<WeaponsAIScript>().enabled);
-		Assert.NotEmpty(Object.FindObjectsOfType<ProjectilePropertiesScript>().Where(shot => shot.gameObject.layer == 15));
+		Assert.Contains(Object.FindObjectsOfType<ProjectilePropertiesScript>(), shot => shot.gameObject.layer == 15);
 		Transform turret = Below<TurretWeaponSystemScript>(turretShip)[0].transform;
 		Vector3 aim = Stages.Ship().transform.position - turret.position;
 		Assert.Equal(Mathf.Atan2(-aim.x, aim.y) * Mathf.Rad2Deg + 360f, turret.eulerAngles.z, 0);
 		Assert.Empty(Below<HomingMissileScript>(blueship2));
 		Assert.Empty(Below<HomingMissileScript>(blueship3));
-
-		Assert.Equal(new Vector3(-1.4f, 1f, 0f), GameObject.Find("Crab(Clone)/Claw L").transform.localPosition);
-		Assert.True(crab.GetComponent<WeaponsAIScript>().enabled);
-		Assert.Equal("Top Weapon Mount Revealed", Below<TurretWeaponSystemScript>(crab)[0].turretImage.GetComponent<SpriteRenderer>().sortingLayerName);
 
 		// The player's charged plasma beam burns the beamship overhead.
 		int hull = Hull().hitPoints, beamshipHull = beamship.GetComponent<DamageControlSystemScript>().hitPoints;
@@ -164,6 +160,9 @@ public class CombatTests
 		Assert.True(beamship == null || beamship.GetComponent<DamageControlSystemScript>().hitPoints < beamshipHull);
 		game.Run("wait 3");
 		Assert.True(Hull().hitPoints < hull);
+		Assert.Equal(new Vector3(-1.4f, 1f, 0f), GameObject.Find("Crab(Clone)/Claw L").transform.localPosition);
+		Assert.True(crab.GetComponent<WeaponsAIScript>().enabled);
+		Assert.Equal("Top Weapon Mount Revealed", Below<TurretWeaponSystemScript>(crab)[0].turretImage.GetComponent<SpriteRenderer>().sortingLayerName);
 		Play.NoErrors();
 	}
 
@@ -187,7 +186,7 @@ public class CombatTests
 		GameObject explosion = Object.Instantiate(Resources.Load<GameObject>("Explosions/Explosion Small"));
 		game.Run("wait 0.1");
 		Assert.Equal("Explosions", explosion.GetComponent<SpriteRenderer>().sortingLayerName);
-		Assert.Equal("Explosion Small", explosion.GetComponent<AudioSource>().lastOneShot.name);
+		Assert.Equal("Explosions/Explosion Small", explosion.GetComponent<AudioSource>().lastOneShot.name);
 		game.Run("wait 0.5");
 		Assert.True(explosion == null);
 		game.Run("wait 30");

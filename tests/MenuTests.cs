@@ -85,6 +85,21 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheMenuBackgroundRecyclesAndTheHelpPanelLoadsItsText()
+	{
+		Game game = Play.Start();
+		game.Run("wait 4", "click Help", "wait 0.1");
+		Assert.Equal(File.ReadAllText("Resources/Text/help.txt"), game.Text("Help Text"));
+		game.Run("click Help Close", "wait 0.1");
+		Assert.Null(GameObject.Find("Help Panel"));
+		Transform asteroids = GameObject.Find("BG Generator - Orange Nebula (Menu)(Clone)").transform.GetChild(2);
+		float y = asteroids.position.y;
+		game.Run("wait 20");
+		Assert.True(asteroids.position.y > y);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void TheCreditsScreenShowsItsTextUntilEscape()
 	{
 		Game game = Play.Start();

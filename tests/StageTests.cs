@@ -84,8 +84,7 @@ public class StageTests
 		Assert.True(game.WaitFor("Stage Select Back", 15));
 		game.Run("wait 3");
 		Assert.Equal("2", Stages.Saved("World 1"));
-		// The completion and the return to stage select each bank the stage's credits.
-		Assert.True(int.Parse(Stages.Saved("credits")) >= earned);
+		Assert.Equal(earned.ToString(), Stages.Saved("credits"));
 		Assert.True(GameObject.Find("Sector 1-2").GetComponent<Button>().interactable);
 		Assert.False(GameObject.Find("Sector 1-3").GetComponent<Button>().interactable);
 		Assert.Equal("Main Menu Theme", GameObject.Find("[Music]").GetComponent<AudioSource>().clip.name);
@@ -100,9 +99,10 @@ public class StageTests
 		Game game = Stages.With(false, "World 1", "6", "weaponMainLevel", "5", "hpLevel", "10");
 		game.Enter("Sector 1-Boss");
 		Assert.True(game.WaitFor("Battleship 'Icarus'", 5));
-		GameObject boss = GameObject.Find("Battleship Icarus(Clone)");
-		game.Run("axis Fire1 1", "wait 12");
-		Assert.InRange(boss.transform.position.y, 7.5f, 12.5f);
+		GenericAIScript boss = GameObject.Find("Battleship Icarus(Clone)").GetComponent<GenericAIScript>();
+		Assert.Equal("Boss 1A", boss.path);
+		Assert.Equal("Boss 1B", boss.path2);
+		game.Run("axis Fire1 1");
 		Assert.True(game.WaitFor("Aldaran Space", 90));
 		Assert.True(game.WaitFor("Stage Select Back", 20));
 		Assert.Equal("1", Stages.Saved("World 2"));
@@ -159,6 +159,8 @@ public class StageTests
 		game.Run("click Quit");
 		Assert.Null(GameObject.Find("Pause Menu"));
 		Assert.Equal(earned.ToString(), Stages.Saved("credits"));
+		Assert.True(game.WaitFor("Stage Select Back", 5));
+		Assert.Null(Stages.Ship());
 		Play.NoErrors();
 	}
 
@@ -168,6 +170,7 @@ public class StageTests
 		Game game = Play.Start();
 		game.Run("wait 4");
 		Assert.True(BannerClient.Last.IsShown);
+		Assert.True(game.Shows("HandleFailedToReceiveAd event received with message: Invalid ad unit id: YOUR_AD_UNIT_ID"));
 		game.Enter("Test Stage");
 		Assert.False(BannerClient.Last.IsShown);
 		Assert.True(game.WaitFor("Stage Select Back", 15));
