@@ -153,6 +153,10 @@ public class StageTests
 		Assert.Equal(0f, Time.timeScale);
 		game.Run("touch 632 1232", "release", "wait 0.1");
 		Assert.Equal(1f, Time.timeScale);
+		Engine.SendToAll("OnApplicationPause", true);
+		Assert.Equal(0f, Time.timeScale);
+		game.Run("click Resume");
+		Assert.Equal(1f, Time.timeScale);
 
 		game.Run("axis Fire1 1", "wait 30", "key Escape");
 		int earned = int.Parse(game.Text("Credits Earned"));

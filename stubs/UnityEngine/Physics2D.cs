@@ -7,8 +7,6 @@ namespace UnityEngine
 {
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger = true;
-
 		public Rigidbody2D attachedRigidbody
 		{
 			get
@@ -47,8 +45,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1f;
-		public void AddForce(Vector2 force) { velocity += force / mass * Engine.FrameTime; }
+		public void AddForce(Vector2 force) { velocity += force * Engine.FrameTime; }
 	}
 
 	public struct RaycastHit2D
@@ -74,7 +71,6 @@ namespace UnityEngine
 		{
 			if (ignore) ignored.Add(Pair(layer1, layer2)); else ignored.Remove(Pair(layer1, layer2));
 		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored.Contains(Pair(layer1, layer2)); }
 
 		internal static void Reset()
 		{
