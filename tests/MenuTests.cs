@@ -10,8 +10,6 @@ using Xunit;
 
 public class MenuTests
 {
-	const string passkey = "PASSKEY_PLACEHOLDER";
-
 	static CoreshipShopScript Shop(Game game) { return game.controller.GetComponent<CoreshipShopScript>(); }
 	static AudioSource Music() { return GameObject.Find("[Music]").GetComponent<AudioSource>(); }
 	static AudioClip LastSound() { return GameObject.Find("[Sound]").GetComponent<AudioSource>().lastOneShot; }
@@ -124,7 +122,7 @@ public class MenuTests
 		Assert.Contains("Please Quit & relaunch", shown);
 		Assert.Contains("the game", shown);
 		Assert.Equal("Blaster", Shop(game).GetMainWeaponCurrentName());
-		Assert.Equal("0", SecurePlayerPrefs.GetString("credits", passkey));
+		Assert.Equal("0", SecurePlayerPrefs.GetString("credits", Stages.Passkey));
 		game.Run("wait 2.5");
 		Assert.DoesNotContain("All Data Deleted!", string.Join("\n", game.Do("show")));
 		Assert.NotNull(GameObject.Find("Main Menu Controls"));
@@ -134,11 +132,7 @@ public class MenuTests
 	[Fact]
 	public void StageButtonsOpenOnlyAsFarAsTheSavedProgress()
 	{
-		Play.Start();
-		SecurePlayerPrefs.SetString("World 1", "3", passkey);
-		SecurePlayerPrefs.SetString("World 2", "2", passkey);
-		PlayerPrefs.Save();
-		Game game = Play.Again();
+		Game game = Stages.With(false, "World 1", "3", "World 2", "2");
 		game.Run("wait 4", "click Play", "wait 2");
 		Assert.True(GameObject.Find("Sector 1-1").GetComponent<Button>().interactable);
 		Assert.True(GameObject.Find("Sector 1-3").GetComponent<Button>().interactable);
@@ -207,7 +201,7 @@ public class MenuTests
 	{
 		Game game = ToShop(Play.Start());
 		Shop(game).AddCredits(1000);
-		SecurePlayerPrefs.SetString("World 1", "2", passkey);
+		SecurePlayerPrefs.SetString("World 1", "2", Stages.Passkey);
 		game.Run("click Frames Tab");
 		Assert.Equal("Ophion", game.Text("Frame Name"));
 		Assert.Equal("1/8", game.Text("Frame Number"));
@@ -250,11 +244,11 @@ public class MenuTests
 	public void SavedValuesAreEncryptedUnderHashedKeysAndNeedThePasskey()
 	{
 		Play.Start();
-		SecurePlayerPrefs.SetString("World 1", "4", passkey);
+		SecurePlayerPrefs.SetString("World 1", "4", Stages.Passkey);
 		Assert.False(PlayerPrefs.HasKey("World 1"));
 		Assert.NotEqual("4", PlayerPrefs.GetString("3FF5BFFA736E90181A3FFCA410ED10C5"));
 		Assert.NotEqual("", PlayerPrefs.GetString("3FF5BFFA736E90181A3FFCA410ED10C5"));
-		Assert.Equal("4", SecurePlayerPrefs.GetString("World 1", passkey));
+		Assert.Equal("4", SecurePlayerPrefs.GetString("World 1", Stages.Passkey));
 		Assert.NotEqual("4", SecurePlayerPrefs.GetString("World 1", "another passkey"));
 	}
 }
