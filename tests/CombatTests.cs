@@ -183,7 +183,7 @@ public class CombatTests
 		Assert.True(stars[0].transform.position.y < y);
 		Assert.NotEqual(frame, planet.sprite);
 
-		GameObject explosion = Object.Instantiate(Resources.Load<GameObject>("Explosions/Explosion Small"));
+		GameObject explosion = Object.Instantiate(Resources.Load<GameObject>("Explosions/Explosion Small"), Vector3.zero, Quaternion.identity);
 		game.Run("wait 0.1");
 		Assert.Equal("Explosions", explosion.GetComponent<SpriteRenderer>().sortingLayerName);
 		Assert.Equal("Explosions/Explosion Small", explosion.GetComponent<AudioSource>().lastOneShot.name);

@@ -201,7 +201,7 @@ public class StageTests
 	{
 		Game game = Play.Start(true);
 		game.Run("wait 0.5");
-		LevelControllerScript lc = Object.Instantiate(Resources.Load<GameObject>("Levels/LevelController")).GetComponent<LevelControllerScript>();
+		LevelControllerScript lc = Object.Instantiate(Resources.Load<GameObject>("Levels/LevelController"), Vector3.zero, Quaternion.identity).GetComponent<LevelControllerScript>();
 		lc.LaunchEnemy("Fighter", 4f, "MoveForward 1", false);
 		lc.LaunchEnemy("Gunship", 6f, "MoveForward 11", false);
 		lc.WaitUntilNoEnemies();
