@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, Action<object, object>> messages = new Dictionary<string, Action<object, object>>();
+		static readonly Dictionary<(Type, string), Action<object, object>> messages = new Dictionary<(Type, string), Action<object, object>>();
 
 		public static void Reset(int seed = 0)
 		{
@@ -129,10 +129,9 @@ namespace UnityEngine
 		internal static void Call(Component target, string methodName, object value)
 		{
 			Type type = target.GetType();
-			string key = type.FullName + "." + methodName;
-			if (!messages.TryGetValue(key, out Action<object, object> call)) {
+			if (!messages.TryGetValue((type, methodName), out Action<object, object> call)) {
 				call = MakeCall(type, methodName);
-				messages[key] = call;
+				messages[(type, methodName)] = call;
 			}
 			if (call != null) Invoke(() => call(target, value));
 		}
