@@ -15,11 +15,11 @@ public class ColorChangeScript : MonoBehaviour {
             targetObject = gameObject;
 
             if (imageType == ImageType.sprite)
-			originalColor = GetComponent<SpriteRenderer>().color;
+			originalColor = targetObject.GetComponent<SpriteRenderer>().color;
 		else if (imageType == ImageType.Unity)
-			originalColor = GetComponent<Image>().color;
+			originalColor = targetObject.GetComponent<Image>().color;
 		else 
-			originalColor = GetComponent<GUITexture>().color;
+			originalColor = targetObject.GetComponent<GUITexture>().color;
 		
 	}
 	

@@ -482,6 +482,7 @@ public class CoreshipShopScript : MonoBehaviour {
 		//if frame equipped already is the same as current frame, equip none
 		if (currentFrameSelected == frameEquipped) {
 			frameEquipped = -1;
+			SavePrefs("frameEquipped", frameEquipped.ToString());
 			RefreshData();
             soundBox.GetComponent<SoundBoxScript>().PlaySound(upgradeSoundOk);
         }

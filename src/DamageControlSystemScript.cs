@@ -78,9 +78,11 @@ public class DamageControlSystemScript : MonoBehaviour {
 			} else { // not shipComponent
 				hitPoints -= damage;
 				
-				if (hitPoints <= 0) {
-					// The contained item is spawned before DestroyGameObject, because that call
-					// destroys this object and detaches its children.
+				if (hitPoints <= 0 && hitPoints + damage > 0) {
+					// Only the hit that takes the hit points to zero destroys: later hits in the
+					// same frame find them at zero already. The contained item is spawned before
+					// DestroyGameObject, because that call destroys this object and detaches its
+					// children.
 					ReleaseItem();
 					DestroyGameObject();
 				}
@@ -150,10 +152,10 @@ public class DamageControlSystemScript : MonoBehaviour {
 				if (other.GetComponent<DamageControlSystemScript>() != null) {
 					hitpointsEnemy = other.GetComponent<DamageControlSystemScript>().hitPoints;
 					// Each side takes the other's hit points as damage, read before either one is
-					// changed. The enemy's hit uses this side's hit points after its own damage,
-					// e.g. 10 vs 4 deals 4 to this side, then 6 to the enemy.
+					// changed, e.g. 10 vs 4 deals 4 to this side and 10 to the enemy.
+					hitpointsDelta = hitPoints;
 					ApplyDamage(hitpointsEnemy, gameObject.tag);
-					other.gameObject.GetComponent<DamageControlSystemScript>().ApplyDamage(hitPoints, gameObject.tag);
+					other.gameObject.GetComponent<DamageControlSystemScript>().ApplyDamage(hitpointsDelta, gameObject.tag);
 				}
 			} else if (other.gameObject.layer == 12) { /*PowerUp or CW processing */
 				if (other.gameObject.name.Contains("PowerUp")) {
@@ -239,7 +241,9 @@ public class DamageControlSystemScript : MonoBehaviour {
 	/// </summary>
 	public void ScatterShipComponents() {
 		
-		foreach (Transform child in transform) {
+		// Walked from the last child down, so that detaching one passes over none of the others.
+		for (int i = transform.childCount - 1; i >= 0; i--) {
+			Transform child = transform.GetChild(i);
 			child.gameObject.AddComponent<DestroyByTimeScript>();
 			child.GetComponent<DestroyByTimeScript>().SetTimer(Random.Range(3.0f, 5.0f));
 			child.gameObject.AddComponent<RandomMotionScript>();
@@ -260,12 +264,9 @@ public class DamageControlSystemScript : MonoBehaviour {
 			
 			// Children move to layer 19 so they stop taking part in combat collisions.
 			child.gameObject.layer = 19; // Engine
-			// The trail is placed at the child's local position and rotation before it is
-			// parented, so its world placement is taken from local values.
-			GameObject exhaust = (GameObject) Instantiate(Resources.Load("WeaponsEffect/Eff_Exhaust Trail (Light Smoke)", typeof(GameObject)), child.transform.localPosition, child.transform.localRotation);
+			// The trail is placed at the child's position and rotation, then parented to it.
+			GameObject exhaust = (GameObject) Instantiate(Resources.Load("WeaponsEffect/Eff_Exhaust Trail (Light Smoke)", typeof(GameObject)), child.transform.position, child.transform.rotation);
 			exhaust.transform.parent = child;
-			// Each detached child leaves this transform during the foreach over it. The
-			// enumeration may then skip some children.
 			child.parent = null;
 		}
 	}
@@ -363,6 +364,10 @@ public class DamageControlSystemScript : MonoBehaviour {
 				FindHud();
 				hitPoints = hitPointsMax;
 				hitPointsPercentage = (float) hitPoints/(float)hitPointsMax;
+				if (flashLowHPObject != null && tweenInProgressLowHP) {
+					LeanTween.cancel(flashLowHPObject);
+					tweenInProgressLowHP = false;
+				}
 				HUD.GetComponent<HUDControllerScript>().HUDComponentUpdate(HUDComponent, hitPointsPercentage);				
 			}
 			break;

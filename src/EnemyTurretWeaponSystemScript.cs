@@ -48,10 +48,9 @@ public class EnemyTurretWeaponSystemScript : MonoBehaviour {
 			float angle = Mathf.Atan2(relativeTargetDistance.x, relativeTargetDistance.y) * Mathf.Rad2Deg ;
 		    lockOnTarget.transform.rotation = Quaternion.AngleAxis(angle,Vector3.back) ;
 			
-			// Lock requires the whole-degree cast to be 0, which holds only for 0 ≤ z < 1. A small
-			// overshoot to 359.x turns the turret back, so a high turningRate can make it
-			// oscillate and never fire.
-			if ((int)lockOnTarget.transform.localEulerAngles.z == 0) {
+			// Lock holds within one frame's turn (at least 1 degree) either side of 0, so a turn
+			// that overshoots to 359.x locks instead of turning back and forth.
+			if (Mathf.Abs(Mathf.DeltaAngle(0f, lockOnTarget.transform.localEulerAngles.z)) < Mathf.Max(1f, Time.deltaTime * turningRate)) {
 				targetLocked = true;
 			} else if (lockOnTarget.transform.localEulerAngles.z < 180.0f) {
 				targetLocked = false;

@@ -76,11 +76,12 @@ public class GameControllerScript : MonoBehaviour
         public GameStatus myGameStatus;
     };
     /// <summary>
-    /// This is the template that the Q_ methods fill in before enqueueing. It is also the event
-    /// Update is currently running. Enqueueing boxes a copy, so later edits do not change queued
-    /// entries, but they do change the running one.
+    /// This is the template that the Q_ methods fill in before enqueueing. Enqueueing boxes a copy,
+    /// so later edits change neither the queued entries nor the running one, which Update keeps
+    /// apart and copies in here when it runs.
     /// </summary>
     eventStruct myEventStruct;
+    eventStruct runningEvent;
 
     Queue eventQueue;
     bool nextEventReady;
@@ -194,14 +195,14 @@ public class GameControllerScript : MonoBehaviour
         {
             // Only one event is taken per frame, and only after the previous one finished. A
             // sequence of N zero-delay steps therefore takes at least N frames.
-            myEventStruct = (eventStruct)eventQueue.Dequeue();
+            runningEvent = (eventStruct)eventQueue.Dequeue();
 
             // The delay is stored as seconds relative to dequeue time and turned into an absolute
             // Time.time deadline here. For example, a wait of 0.75 dequeued at t=10.2 releases the
             // queue once Time.time passes 10.95.
-            if (myEventStruct.delay > 0)
+            if (runningEvent.delay > 0)
             {
-                myEventStruct.delay = myEventStruct.delay + Time.time;
+                runningEvent.delay = runningEvent.delay + Time.time;
             }
 
             nextEventReady = false;
@@ -209,8 +210,9 @@ public class GameControllerScript : MonoBehaviour
 
         // Time.time is scaled time. While the game is paused (timeScale 0), pending waits do not
         // advance.
-        if (Time.time > myEventStruct.delay && nextEventReady == false)
+        if (Time.time > runningEvent.delay && nextEventReady == false)
         {
+            myEventStruct = runningEvent;
             switch (myEventStruct.eventType)
             {
                 case EventType.goToMainMenu:

@@ -155,6 +155,10 @@ public class GunScript : MonoBehaviour {
 		if(myMuzzleCharging1!=null){
 			Destroy(myMuzzleCharging1);
 		}
+		if(chargingSoundPlaying){
+			audio.Stop();
+			chargingSoundPlaying=false;
+		}
 		gunStatus = ChargeStatus.idle;
 		nextFire = Time.time+fireRate;
 	}

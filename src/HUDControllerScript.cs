@@ -33,7 +33,7 @@ public class HUDControllerScript : MonoBehaviour {
 	}
 	
 	public void OffScreenInstant(){
-		transform.position = new Vector3(0f, 1f, 0f);
+		transform.position = new Vector3(transform.position.x, 1f, transform.position.z);
 		// Same end state as OffScreen with no tween, for when the slide can't wait.
 		MoveOffScreenComplete();
 	}

@@ -94,9 +94,9 @@ public class HUDCustomBarScript : MonoBehaviour {
 			flashing=true;
 		}
 		else if((value>flashMax || value<flashMin) && flashing==true){
-			// This cancels every tween on imageObject and leaves the colour where the loop
-			// stopped.
+			// This cancels every tween on imageObject and puts the original colour back.
 			LeanTween.cancel(imageObject);
+			ColorChange(originalColor);
 			flashing=false;
 		}
 	}//end FlashBar

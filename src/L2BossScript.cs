@@ -49,7 +49,7 @@ public class L2BossScript : MonoBehaviour {
 		lc.StageCompletedSequence ();
 		// Progress is saved only when world is set. Otherwise the stage still finishes but nothing
 		// is recorded.
-		if (world != null) {
+		if (!string.IsNullOrEmpty(world)) {
 			// world is joined after "World ", so it should hold just the world's label, for
 			// example "2" giving "World 2".
 			lc.SaveProgress ("World " + world, sector);

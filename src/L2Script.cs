@@ -61,7 +61,7 @@ public class L2Script : MonoBehaviour {
 		lc.StageCompletedSequence ();
 
 		// Stores sector + 1 under "World " + world, so finishing sector 2 records 3.
-		if (world != null) {
+		if (!string.IsNullOrEmpty(world)) {
 			lc.SaveProgress ("World " + world, (sector + 1));
 		} else {
 			print ("Not saving progress");

@@ -44,10 +44,11 @@ public class LevelControllerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Used both as the build buffer for the enqueue methods and as the event Update is currently
-	/// running.
+	/// The build buffer for the enqueue methods. Update copies the running event into it when that
+	/// event runs.
 	/// </summary>
 	eventStruct myEventStruct;
+	eventStruct runningEvent;
 	Queue eventQueue;
 	bool nextEventReady;
 	GameObject spawnedEnemy;
@@ -86,18 +87,19 @@ public class LevelControllerScript : MonoBehaviour {
 		}else{
 			//Retrieve event from queue.
 			if (eventQueue.Count > 0 && nextEventReady) {
-				myEventStruct = (eventStruct)eventQueue.Dequeue ();
+				runningEvent = (eventStruct)eventQueue.Dequeue ();
 				// Delays are queued as relative seconds and made absolute here. Wait(1.5) dequeued
 				// at Time.time 10 fires once Time.time passes 11.5. A zero delay stays 0 and fires
 				// in the same frame.
-				if (myEventStruct.delay > 0) {myEventStruct.delay += Time.time;}	
+				if (runningEvent.delay > 0) {runningEvent.delay += Time.time;}	
 				nextEventReady = false;
 			}
 		}
 
 		//Processing of event media.
-		if (Time.time > myEventStruct.delay && nextEventReady == false) {
+		if (Time.time > runningEvent.delay && nextEventReady == false) {
 		
+			myEventStruct = runningEvent;
 			switch (myEventStruct.eventType) {
 			
 				case EventType.enemyLaunch:

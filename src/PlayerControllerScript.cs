@@ -91,7 +91,7 @@ public class PlayerControllerScript : MonoBehaviour {
 			// visible.
 			touchPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
-			if (autoPilot == false) {
+			if (autoPilot == false && pause == false && shipToSpawn != null) {
 				shipToSpawn.transform.position = Vector3.MoveTowards (
 					shipToSpawn.transform.position,
 					new Vector3 (touchPosition.x, touchPosition.y + 3, 0),

@@ -103,7 +103,8 @@ public class SoundBoxScript : MonoBehaviour {
 			this.audio.volume = 1f;
 			break;
 		case 4:
-			// Going Off leaves volume at its last level, so GetVolume still reports 1 here.
+			// Off sets volume to 0, as on load, so effects that copy it through GetVolume are silent.
+			this.audio.volume = 0f;
 			soundVolume = 0;
 			soundEnabled = false;
 			buttonSoundToggleText.GetComponent<Text>().text = "Sound: Off";

@@ -87,9 +87,10 @@ public class SpriteCustomBarScript : MonoBehaviour {
 			LeanTween.value(imageObject,ColorChange, originalColor,flashColor,flashTime).setLoopPingPong();
 			flashing = true;
 		}
-		else if (value > flashMax || value < flashMin && flashing) 
+		else if ((value > flashMax || value < flashMin) && flashing) 
 		{
 			LeanTween.cancel(imageObject);
+			ColorChange(originalColor);
 			flashing = false;
 		}
 	}

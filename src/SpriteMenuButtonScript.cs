@@ -28,13 +28,14 @@ public class SpriteMenuButtonScript : MonoBehaviour {
 	
 	void Awake ()
 	{
-		// Only one mode's fields are filled here: the up sprite when swapping, the colours when
-		// tinting.
+		// Swapping saves the up sprite, tinting the colours. A swapping button keeps its own colour
+		// for both, for the tint it falls back to without a down sprite.
 		if (changeSpriteOnPress)
 		{
 			// The current sprite is saved as the up image, so it must be the released look in the
 			// scene.
 			spriteForButtonUp = this.GetComponent<SpriteRenderer>().sprite;
+			colorDefault = colorPressed = this.GetComponent<SpriteRenderer>().color;
 		}
 		else
 		{
@@ -62,8 +63,8 @@ public class SpriteMenuButtonScript : MonoBehaviour {
 	
 	public void LightOn()
 	{
-		// Swapping also needs a down sprite; without one this falls back to tinting, using colours
-		// that were never set when changeSpriteOnPress is true.
+		// Swapping also needs a down sprite; without one this falls back to tinting, which for a
+		// swapping button keeps its own colour.
 		if (spriteForButtonDown!=null && changeSpriteOnPress)
 		{
 			this.GetComponent<SpriteRenderer>().sprite = spriteForButtonDown;

@@ -56,8 +56,8 @@ public class TurretWeaponSystemScript : MonoBehaviour {
 			lockOnTarget.transform.rotation = Quaternion.AngleAxis(angle, Vector3.back);		
 			
 
-			// Lock counts once the truncated angle reaches 0, so anything below 1 degree.
-			if ((int)lockOnTarget.transform.localEulerAngles.z == 0){
+			// Lock counts within one frame's turn (at least 1 degree) either side of 0.
+			if (Mathf.Abs(Mathf.DeltaAngle(0f, lockOnTarget.transform.localEulerAngles.z)) < Mathf.Max(1f, Time.deltaTime*turningRate)){
 				targetLocked = true;
 			}else if(lockOnTarget.transform.localEulerAngles.z < 180){
 				targetLocked = false;

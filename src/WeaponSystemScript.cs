@@ -34,7 +34,8 @@ public class WeaponSystemScript : MonoBehaviour
 	{
 		
 		// ByName fills slot i from the prefab in name[i] at mount location i, so each location
-		// array must be at least as long as its name array. An empty name leaves that slot null.
+		// array must be at least as long as its name array. An empty gun or turret name leaves
+		// that slot null.
 		// ByInstance keeps the assigned arrays and only counts the missiles.
 		if (setupType == SetupType.ByName) {
 			
@@ -58,8 +59,9 @@ public class WeaponSystemScript : MonoBehaviour
 			missileMounted = new GameObject[missileName.Length];
 			for (int i = 0; i < missileName.Length; i++) {
 				if (missileName [i].Length > 0) {
-					missileMounted [i] = MountGun (missileName [i], missileMountLocation [i]);
-					// The count is filled slots, and missiles fire from index count-1 downward.
+					missileMounted [missileCount] = MountGun (missileName [i], missileMountLocation [i]);
+					// Filled slots are packed from index 0, and missiles fire from index count-1
+					// downward.
 					missileCount = missileCount + 1;
 				}
 			}

@@ -69,6 +69,20 @@ public class CombatTests
 		Assert.Equal(new Vector3(-2f, 0f, 0f), pods[0].transform.localPosition);
 		Assert.Equal(8, pods[1].layer);
 
+		// A bar that leaves its flash range stops flashing at its own colour.
+		SpriteCustomBarScript gauge = GameObject.Find("FrameHUD2(Clone)/Gauge").GetComponent<SpriteCustomBarScript>();
+		SpriteRenderer gaugeImage = gauge.imageObject.GetComponent<SpriteRenderer>();
+		Color gaugeColor = gaugeImage.color;
+		gauge.requireFlashing = true;
+		gauge.flashMax = 0.25f;
+		gauge.flashTime = 0.3f;
+		gauge.UpdateValue(0.2f);
+		game.Run("wait 0.1");
+		Assert.NotEqual(gaugeColor, gaugeImage.color);
+		gauge.UpdateValue(0.8f);
+		game.Run("wait 0.1");
+		Assert.Equal(gaugeColor, gaugeImage.color);
+
 		game.Run("axis Fire1 1", "wait 0.5");
 		Assert.True(GameObject.Find("Frame2(Clone)/Player Gun 1B(Clone)").GetComponent<GunScript>().triggerFire);
 		Assert.False(GameObject.Find("Coreship(Clone)/Player Gun 1A(Clone)").GetComponent<GunScript>().triggerFire);
@@ -78,12 +92,18 @@ public class CombatTests
 		pods[0].GetComponent<DamageControlSystemScript>().ApplyDamage(5, "Bullet");
 		game.Run("wait 0.2");
 		Assert.NotNull(GameObject.Find("Coreship(Clone)/Frame2(Clone)"));
-		pods[1].GetComponent<DamageControlSystemScript>().ApplyDamage(10, "Bullet");
-		game.Run("wait 0.2");
+		// The last pod rams a stronger ship: each takes the other's hit points from before the hit.
+		DamageControlSystemScript rammed = Stages.Launch("Gunship", "", 0f).GetComponent<DamageControlSystemScript>();
+		rammed.hitPoints = 30;
+		rammed.Invulnerability = false;
+		rammed.transform.position = pods[1].transform.position + new Vector3(1f, -0.5f, 0f);
+		game.Run("axis Fire1 0", "wait 0.2");
+		Assert.Equal(20, rammed.hitPoints);
 		Assert.Null(GameObject.Find("Frame2(Clone)"));
 		Assert.Null(GameObject.Find("FrameHUD2(Clone)"));
 		Assert.False(Hull().Invulnerability);
 		Assert.NotNull(GameObject.Find("Coreship(Clone)/Engine Exhaust"));
+		game.Run("axis Fire1 1", "wait 0.1");
 		Assert.True(GameObject.Find("Coreship(Clone)/Player Gun 1A(Clone)").GetComponent<GunScript>().triggerFire);
 		Play.NoErrors();
 	}
@@ -191,6 +211,20 @@ public class CombatTests
 		Assert.True(explosion == null);
 		game.Run("wait 30");
 		Assert.InRange(Object.FindObjectsOfType<starScript>().Length, 11, 80);
+
+		// A fade set on another object reads and fades that object's image.
+		GameObject panel = new GameObject("Panel");
+		panel.AddComponent<UnityEngine.UI.Image>();
+		GameObject fader = new GameObject("Fader");
+		fader.SetActive(false);
+		ColorChangeScript fade = fader.AddComponent<ColorChangeScript>();
+		fade.imageType = ColorChangeScript.ImageType.Unity;
+		fade.targetObject = panel;
+		fader.SetActive(true);
+		fade.Transition(Color.white, Color.clear, true, false, 0.5f);
+		game.Run("wait 0.7");
+		Assert.False(panel.activeSelf);
+		Assert.Equal(Color.clear, panel.GetComponent<UnityEngine.UI.Image>().color);
 		Play.NoErrors();
 	}
 
@@ -223,6 +257,47 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AShipDiesOnceAndScattersEveryPart()
+	{
+		Game game = Play.Start(true);
+		game.Run("wait 0.5");
+		GameObject scout = Stages.Launch("Scout", "", 0f);
+		game.Run("wait 0.1");
+		DamageControlSystemScript damage = scout.GetComponent<DamageControlSystemScript>();
+		damage.Invulnerability = false;
+		Transform[] parts = scout.transform.Cast<Transform>().ToArray();
+		Assert.True(parts.Length > 2);
+		damage.ApplyDamage(2, "Bullet");
+		damage.ApplyDamage(2, "Bullet");
+		game.Run("wait 0.1");
+		Assert.True(scout == null);
+		Assert.Single(Named("PowerUp Hull Repair(Clone)"));
+		Assert.Single(Named("Explosion Small(Clone)"));
+		Assert.Equal(20, game.Controller().gameCredits);
+		Assert.Equal(0, game.Controller().counterEnemy);
+		Assert.All(parts, part => Assert.True(part != null && part.parent == null && part.GetComponent<RandomMotionScript>() != null));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TurretsLockAndFireAtAnyTurningRate()
+	{
+		Game game = Play.Start(true);
+		game.Run("wait 0.5");
+		GameObject blueship = Stages.Launch("Blueship2", "", 0f), turretShip = Stages.Launch("Turret Ship", "", 0f);
+		blueship.transform.position = new Vector3(6f, 10f, 0f);
+		turretShip.transform.position = new Vector3(-6f, 10f, 0f);
+		game.Run("wait 0.1");
+		foreach (EnemyTurretWeaponSystemScript turret in Below<EnemyTurretWeaponSystemScript>(blueship)) turret.turningRate = 600f;
+		foreach (TurretWeaponSystemScript turret in Below<TurretWeaponSystemScript>(turretShip)) turret.turningRate = 600f;
+		turretShip.GetComponent<WeaponsAIScript>().enabled = true;
+		game.Run("wait 2");
+		Assert.NotEmpty(Below<ProjectilePropertiesScript>(blueship));
+		Assert.Contains(Object.FindObjectsOfType<ProjectilePropertiesScript>(), shot => shot.gameObject.layer == 15 && shot.transform.parent == null);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void MissilesFireFromTheLastSlotDown()
 	{
 		Game game = Play.Start(true);
@@ -239,6 +314,14 @@ public class CombatTests
 		}
 		weapons.TriggerMissileFire();
 		Assert.Equal(0, weapons.ReturnMissileCount());
+
+		// An empty name before a filled one: the one mounted missile still fires.
+		weapons = Stages.Launch("Missile Boat", "", 0f).GetComponent<WeaponSystemScript>();
+		weapons.missileName = new[] { "", "Weapons/Enemy Homing Missile 1", "" };
+		game.Run("wait 0.1");
+		Assert.Equal(1, weapons.ReturnMissileCount());
+		weapons.TriggerMissileFire();
+		Assert.True(weapons.missileMounted[0].GetComponent<HomingMissileScript>().ignition);
 		Play.NoErrors();
 	}
 

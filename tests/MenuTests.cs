@@ -222,6 +222,11 @@ public class MenuTests
 		game.Run("click Buy Equip");
 		Assert.Equal("Select", game.Text("Buy Equip/Text"));
 		Assert.Equal("None", game.Text("Frame Equipped"));
+		Application.Quit();
+
+		game = ToShop(Play.Again());
+		game.Run("click Frames Tab");
+		Assert.Equal("None", game.Text("Frame Equipped"));
 		game.Run("click Buy Equip", "click Core Tab", "wait 1");
 		Assert.Null(GameObject.Find("Coreship Dummy/Frame0(Clone)"));
 		Assert.Equal(0, Shop(game).GetFrameEquipped());

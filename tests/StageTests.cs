@@ -217,6 +217,30 @@ public class StageTests
 	}
 
 	[Fact]
+	public void AnEventQueuedDuringAWaitWaitsItsTurnAndRunsOnce()
+	{
+		Game game = Play.Start();
+		game.Run("wait 4", "click Play", "wait 0.2", "click Play", "wait 0.2");
+		Assert.NotNull(GameObject.Find("Main Menu Controls"));
+		Assert.Null(GameObject.Find("Stage Select Menu"));
+		game.Run("wait 4");
+		Assert.NotNull(GameObject.Find("Stage Select Menu"));
+
+		LevelControllerScript lc = Object.Instantiate(Resources.Load<GameObject>("Levels/LevelController"), Vector3.zero, Quaternion.identity).GetComponent<LevelControllerScript>();
+		lc.Wait(2f);
+		lc.DisplayMessage("Wave", 3f, 0f, 0f);
+		game.Run("wait 0.5");
+		lc.LaunchEnemy("Fighter", 4f, "MoveForward 1", false);
+		game.Run("wait 1");
+		Assert.False(game.Shows("Wave"));
+		Assert.Equal(0, game.Controller().counterEnemy);
+		game.Run("wait 1");
+		Assert.True(game.Shows("Wave"));
+		Assert.Equal(1, game.Controller().counterEnemy);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void SaveProgressRaisesButNeverLowers()
 	{
 		Game game = Stages.With(false, "World 1", "6");
