@@ -31,7 +31,7 @@ public class BeamPropertiesScript : MonoBehaviour {
 		beam.sortingLayerID = gameObject.GetComponent<SpriteRenderer>().sortingLayerID;
 		beam.sortingOrder = gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 
-		beamHit = (GameObject)Instantiate(beamHitObject, transform.position, transform.rotation);
+		beamHit = Instantiate(beamHitObject, transform.position, transform.rotation);
 		beamHit.transform.localScale = transform.localScale;
 		beamHit.transform.parent = transform;
 		beamHit.SetActive(false);

@@ -22,7 +22,7 @@ public class BeamWeaponPropertiesScript : MonoBehaviour {
 			if (Time.time > nextFire) {
 				nextFire = Time.time + fireRate;
 				//Instantiate projectile
-				myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation) as GameObject;
+				myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation);
 				myShot.transform.parent = gameObject.transform;
 				// The shot takes this weapon's layer.
 				myShot.layer = gameObject.layer;

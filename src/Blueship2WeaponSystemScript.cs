@@ -128,7 +128,7 @@ public class Blueship2WeaponSystemScript : MonoBehaviour {
 	/// The missile prefab is loaded from Resources and parented to this ship so it moves with it.
 	/// </summary>
 	private GameObject MountMissile(string missile, GameObject MissileMountLocation) {
-		GameObject temp = (GameObject)Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
+		GameObject temp = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
 		temp.transform.parent = gameObject.transform;
 		return temp;
 	}

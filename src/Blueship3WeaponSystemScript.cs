@@ -152,7 +152,7 @@ public class Blueship3WeaponSystemScript : MonoBehaviour {
 	}
 
 	private GameObject MountMissile(string missile, GameObject MissileMountLocation) {
-		GameObject temp = (GameObject)Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
+		GameObject temp = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
 		temp.transform.parent = gameObject.transform;
 		return temp;
 	}

@@ -154,7 +154,7 @@ public class CoreshipShopScript : MonoBehaviour {
 				CoreshipDummy.GetComponent<CoreshipScript>().ChangeToMode1();
 				
 			if ((FrameDummy == null) && (Resources.Load <GameObject>("Player Frames/Frame" + currentFrameSelected.ToString()) != null)){
-				FrameDummy = (GameObject)Instantiate(Resources.Load <GameObject>("Player Frames/Frame" + currentFrameSelected.ToString()), CoreshipDummy.transform.position, CoreshipDummy.transform.rotation);
+				FrameDummy = Instantiate(Resources.Load <GameObject>("Player Frames/Frame" + currentFrameSelected.ToString()), CoreshipDummy.transform.position, CoreshipDummy.transform.rotation);
 				FrameDummy.transform.parent = CoreshipDummy.transform;
 			}
 
@@ -208,7 +208,7 @@ public class CoreshipShopScript : MonoBehaviour {
 				
 				break;
 			default:
-				GUIButtonTextFrameBuyEquip.GetComponent<Text>().text = "Error: " + frameDataArray[currentFrameSelected].ToString();
+				GUIButtonTextFrameBuyEquip.GetComponent<Text>().text = "Error: " + frameDataArray[currentFrameSelected];
 				break;
 			}
 			

@@ -47,7 +47,7 @@ public class DamageControlSystemScript : MonoBehaviour {
 		
 		// This is the starting fraction for the low-health check. A zero hitPointsMax gives a
 		// division by zero (Infinity or NaN, not an exception) because float division is used.
-		hitPointsPercentage = (float) hitPoints/(float)hitPointsMax;
+		hitPointsPercentage = (float)hitPoints/hitPointsMax;
 		flashLowHPPercentage = 0.25f;
 		
 		soundBox = GameObject.Find("[Sound]");
@@ -89,7 +89,7 @@ public class DamageControlSystemScript : MonoBehaviour {
 				
 				// This line still runs after death and can be negative, e.g. 3 hit points, 5
 				// damage and 20 max give -0.1. That keeps the low-health flash on.
-				hitPointsPercentage = (float)hitPoints/(float)hitPointsMax;
+				hitPointsPercentage = (float)hitPoints/hitPointsMax;
 				
 				// The tweenInProgressLowHP flag keeps at most one ping-pong loop running. At
 				// exactly 25% neither branch applies, so the current state stays.
@@ -363,7 +363,7 @@ public class DamageControlSystemScript : MonoBehaviour {
 			if (linkToHUD) {
 				FindHud();
 				hitPoints = hitPointsMax;
-				hitPointsPercentage = (float) hitPoints/(float)hitPointsMax;
+				hitPointsPercentage = (float)hitPoints/hitPointsMax;
 				if (flashLowHPObject != null && tweenInProgressLowHP) {
 					LeanTween.cancel(flashLowHPObject);
 					tweenInProgressLowHP = false;

@@ -26,12 +26,12 @@ public class EnemyGunPropertiesScript : MonoBehaviour {
 		if ( triggerFire && Time.time > nextFire) {
 			nextFire = Time.time + fireRate;
 			// Shots are children of the gun and move with it.
-			myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation) as GameObject;
+			myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation);
 			myShot.transform.parent = gameObject.transform;
 			// Layer 15 marks these as enemy shots for collision filtering.
 			myShot.layer = 15;
 			if (muzzleFlash != null) {
-				myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation) as GameObject;	
+				myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation);	
 				myMuzzleFlash.transform.parent = gameObject.transform;
 			}
 		}

@@ -63,11 +63,11 @@ public class EnemyTurretWeaponSystemScript : MonoBehaviour {
 		}
 		if ( target != null && triggerFire && Time.time > nextFire && targetLocked) {
 			nextFire = Time.time + fireRate;
-			myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation) as GameObject;
+			myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation);
 			myShot.transform.parent = gameObject.transform;
 			myShot.layer = 15;
 			if (muzzleFlash != null) {
-				myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation) as GameObject;	
+				myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation);	
 				myMuzzleFlash.transform.parent = gameObject.transform;
 			}
 		}

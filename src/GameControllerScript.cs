@@ -125,7 +125,7 @@ public class GameControllerScript : MonoBehaviour
         {
             gameStatus = GameStatus.inGame;
 
-            player = Instantiate(Resources.Load<GameObject>("Player 1"), new Vector3(0, 0, 0), transform.rotation) as GameObject;
+            player = Instantiate(Resources.Load<GameObject>("Player 1"), new Vector3(0, 0, 0), transform.rotation);
             Q_LoadPlayerEquipment();
         }
         else
@@ -137,7 +137,7 @@ public class GameControllerScript : MonoBehaviour
             GUIOptionsMenu.SetActive(false);
             GUIShipShop.SetActive(false);
 
-            background = Instantiate(Resources.Load<GameObject>("Background/" + "BG Generator - Orange Nebula (Menu)"), new Vector3(0, 0, 0), transform.rotation) as GameObject;
+            background = Instantiate(Resources.Load<GameObject>("Background/" + "BG Generator - Orange Nebula (Menu)"), new Vector3(0, 0, 0), transform.rotation);
             background.SetActive(false);
 
             // This only queues the intro. The main menu controls and the mainMenu status appear
@@ -234,7 +234,7 @@ public class GameControllerScript : MonoBehaviour
                     break;
 
                 case EventType.displayMessage:
-                    GUIMessage = Instantiate(Resources.Load<GameObject>("Message Centre"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.Euler(0, 0, 0)) as GameObject;
+                    GUIMessage = Instantiate(Resources.Load<GameObject>("Message Centre"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.Euler(0, 0, 0));
                     GUIMessage.GetComponent<UnityEngine.UI.Text>().text = myEventStruct.message;
                     GUIMessage.GetComponent<DestroyByTimeScript>().lifetime = myEventStruct.time;
 
@@ -268,11 +268,11 @@ public class GameControllerScript : MonoBehaviour
                 case EventType.loadStage:
                     // The stage prefab is spawned at this controller's position, turned 180
                     // degrees about z.
-                    stageLoaded = Instantiate(Resources.Load<GameObject>(myEventStruct.message), transform.position, Quaternion.Euler(0, 0, 180)) as GameObject;
+                    stageLoaded = Instantiate(Resources.Load<GameObject>(myEventStruct.message), transform.position, Quaternion.Euler(0, 0, 180));
                     break;
 
                 case EventType.LoadPlayer:
-                    player = Instantiate(Resources.Load<GameObject>("Player 1"), new Vector3(0, -11, 0), transform.rotation) as GameObject;
+                    player = Instantiate(Resources.Load<GameObject>("Player 1"), new Vector3(0, -11, 0), transform.rotation);
                     break;
 
                 case EventType.LoadPlayerEquipment:
@@ -423,7 +423,7 @@ public class GameControllerScript : MonoBehaviour
         Q_DisplayMessage("Game Over", 5.0f, 0.5f, 0.5f);
         // The credits text is read when this is queued, not when the message is shown. It
         // therefore reflects credits at the moment of death.
-        Q_DisplayMessage("Credits earned: " + GUICredits.GetComponent<UnityEngine.UI.Text>().text.ToString(), 5.0f, 0.5f, -60);
+        Q_DisplayMessage("Credits earned: " + GUICredits.GetComponent<UnityEngine.UI.Text>().text, 5.0f, 0.5f, -60);
         Q_Wait(5f);
         ReturnToStageSelect();
     }
@@ -431,7 +431,7 @@ public class GameControllerScript : MonoBehaviour
     public void LevelCompletedMessage()
     {
         Q_DisplayMessage("Stage Completed", 5.0f, 0.5f, 0.5f);
-        Q_DisplayMessage("Credits earned: " + GUICredits.GetComponent<UnityEngine.UI.Text>().text.ToString(), 5.0f, 0.5f, -60);
+        Q_DisplayMessage("Credits earned: " + GUICredits.GetComponent<UnityEngine.UI.Text>().text, 5.0f, 0.5f, -60);
     }
 
     // The player

@@ -34,7 +34,7 @@ public class GenericAIScript : MonoBehaviour {
 		// With only path set the enemy flies it once and is removed at the end; with both set it
 		// flies path, then loops path2 forever. With path empty no tween starts and the enemy
 		// stays where spawned.
-		if(path.ToString().Length!=0 && path2.ToString().Length==0){
+		if(path.Length!=0 && path2.Length==0){
 			ltPath = GameObject.Find("[LeanTween Paths]/"+path);
 			if(ltPath!=null){
 				LeanTween.moveSpline(gameObject, ltPath.GetComponent<LeanTweenPath>().vec3, speed).setEase(LeanTweenType.linear).setOrientToPath2d(orientToPath).setOnComplete(RemoveFromGame);
@@ -44,7 +44,7 @@ public class GenericAIScript : MonoBehaviour {
 				RemoveFromGame();
 			}
 		}
-		else if(path.ToString().Length!=0 && path2.ToString().Length!=0){
+		else if(path.Length!=0 && path2.Length!=0){
 			ltPath = GameObject.Find("[LeanTween Paths]/"+path);
 			if(ltPath!=null){
 				LeanTween.moveSpline(gameObject, ltPath.GetComponent<LeanTweenPath>().vec3, speed).setEase(LeanTweenType.linear).setOrientToPath2d(orientToPath).setOnComplete(MoveToPath2);

@@ -111,7 +111,7 @@ public class GunScript : MonoBehaviour {
 	
 		// Each shot is spun by a random angle in [-accuracy, accuracy] degrees, so 0 gives a
 		// straight shot.
-		myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0,0,Random.Range(-accuracy,accuracy))) as GameObject;
+		myShot = Instantiate(shot, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0,0,Random.Range(-accuracy,accuracy)));
 	
 		if(gunOwner==GunOwner.player){
 			if(isBeam){
@@ -137,13 +137,13 @@ public class GunScript : MonoBehaviour {
 		}
 		
 		if(muzzleFlash!=null){	
-			myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation) as GameObject;
+			myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation);
 			myMuzzleFlash.transform.parent = gameObject.transform;
 		}
 	}//end FireGun
 	
 	void CreateChargeGunAnimation(GameObject muzzleChargingObject){
-		myMuzzleCharging1 = Instantiate(muzzleChargingObject, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0,0,Random.Range(-accuracy,accuracy))) as GameObject;
+		myMuzzleCharging1 = Instantiate(muzzleChargingObject, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0,0,Random.Range(-accuracy,accuracy)));
 		myMuzzleCharging1.transform.parent = gameObject.transform;
 	}
 	

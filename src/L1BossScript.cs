@@ -13,7 +13,7 @@ public class L1BossScript : MonoBehaviour {
 		
 		// The level controller is parented to this stage object, so destroying the stage also
 		// removes it.
-		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		levelController.transform.parent = gameObject.transform;
 		// The calls below read as a queued script for LevelControllerScript, run in the order
 		// written; reordering them changes the stage flow.

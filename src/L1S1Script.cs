@@ -26,7 +26,7 @@ public class L1S1Script : MonoBehaviour {
 
 		// Load the level controller
 
-		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		// The controller is parented to this stage object, so it lives and dies with the stage.
 		levelController.transform.parent = this.gameObject.transform;
 		

@@ -24,7 +24,7 @@ public class L1S5Script : MonoBehaviour {
 		
 		// Load the level controller
 		
-		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		levelController.transform.parent = this.gameObject.transform;
 		
 		lc = levelController.GetComponent<LevelControllerScript>();

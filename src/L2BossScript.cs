@@ -19,7 +19,7 @@ public class L2BossScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		levelController.transform.parent = this.gameObject.transform;
 		
 		lc = levelController.GetComponent<LevelControllerScript>();

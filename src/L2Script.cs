@@ -33,7 +33,7 @@ public class L2Script : MonoBehaviour {
 	/// </summary>
 	void Start () {
 
-		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate(Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		levelController.transform.parent = gameObject.transform;
 
 		lc = levelController.GetComponent<LevelControllerScript>();

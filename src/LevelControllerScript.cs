@@ -106,7 +106,7 @@ public class LevelControllerScript : MonoBehaviour {
 
 					// Enemies spawn at y 32 regardless of the controller's position. A speed of 0
 					// leaves the prefab's own speed.
-					spawnedEnemy = Instantiate(myEventStruct.enemy, new Vector3(0,32,0), transform.rotation) as GameObject;
+					spawnedEnemy = Instantiate(myEventStruct.enemy, new Vector3(0,32,0), transform.rotation);
 					spawnedEnemy.transform.parent = transform;
 					spawnedEnemy.GetComponent<GenericAIScript>().path = myEventStruct.path;
 					spawnedEnemy.GetComponent<GenericAIScript>().path2 = myEventStruct.path2;
@@ -117,7 +117,7 @@ public class LevelControllerScript : MonoBehaviour {
 
 				case EventType.enemyLaunchRandom:
 
-					spawnedEnemy = Instantiate(myEventStruct.enemy, new Vector3(0,32,0), transform.rotation) as GameObject;
+					spawnedEnemy = Instantiate(myEventStruct.enemy, new Vector3(0,32,0), transform.rotation);
 					spawnedEnemy.transform.parent = transform;
 					// The path is drawn when the enemy spawns. The prefab was already drawn when
 					// the event was queued.
@@ -130,7 +130,7 @@ public class LevelControllerScript : MonoBehaviour {
 
 				case EventType.itemLaunch:
 				
-					spawnedItem = Instantiate(myEventStruct.item, transform.position, transform.rotation) as GameObject;
+					spawnedItem = Instantiate(myEventStruct.item, transform.position, transform.rotation);
 					spawnedItem.transform.parent = transform;
 					spawnedItem.GetComponent<GenericAIScript>().path = myEventStruct.path;
 					if (myEventStruct.speed != 0) {spawnedItem.GetComponent<GenericAIScript>().speed = myEventStruct.speed;}
@@ -167,7 +167,7 @@ public class LevelControllerScript : MonoBehaviour {
 
 				case EventType.loadBackground:
 					// The background prefab is carried in the enemy field.
-					spawnedItem = Instantiate(myEventStruct.enemy, new Vector3(0,0,0), Quaternion.Euler(0.0f, 0f, 0.0f)) as GameObject;
+					spawnedItem = Instantiate(myEventStruct.enemy, new Vector3(0,0,0), Quaternion.Euler(0.0f, 0f, 0.0f));
 					spawnedItem.transform.parent = transform;
 					break;
 
@@ -357,7 +357,7 @@ public class LevelControllerScript : MonoBehaviour {
 	/// the instance.
 	/// </summary>
 	public GameObject LaunchEnemyNow(string myEnemyName, float mySpeed, string myPath, string myPath2, bool myOrientToPath) {
-		spawnedEnemy = Instantiate(Resources.Load<GameObject> ("Enemy Ships/"+myEnemyName), transform.position, transform.rotation) as GameObject;
+		spawnedEnemy = Instantiate(Resources.Load<GameObject> ("Enemy Ships/"+myEnemyName), transform.position, transform.rotation);
 		spawnedEnemy.transform.parent = gameObject.transform;
 		spawnedEnemy.GetComponent <GenericAIScript> ().path = myPath;
 		spawnedEnemy.GetComponent<GenericAIScript>().path2 = myPath2;
@@ -387,7 +387,7 @@ public class LevelControllerScript : MonoBehaviour {
 	/// Not parented to the controller, so destroying the level does not remove it.
 	/// </summary>
 	public GameObject LoadBackgroundNow(GameObject BG) {
-		GameObject spawnedBG = Instantiate(BG, transform.position, transform.rotation) as GameObject;
+		GameObject spawnedBG = Instantiate(BG, transform.position, transform.rotation);
 		return spawnedBG;
 	}
 
@@ -397,7 +397,7 @@ public class LevelControllerScript : MonoBehaviour {
 	}
 
 	public void LaunchItemNow(GameObject myItem, float mySpeed,  string myPath) {
-		spawnedItem = Instantiate(myItem, transform.position, transform.rotation) as GameObject;
+		spawnedItem = Instantiate(myItem, transform.position, transform.rotation);
 		spawnedItem.transform.parent = gameObject.transform;
 		spawnedItem.GetComponent<GenericAIScript>().path = myPath;
 		if (mySpeed != 0) {spawnedItem.GetComponent<GenericAIScript>().speed = mySpeed;}

@@ -67,7 +67,7 @@ public class PlayerControllerScript : MonoBehaviour {
 		frameType = FrameType.CoreShip;
 
 		//Creates the player spaceship
-		shipToSpawn = Instantiate (Resources.Load<GameObject>(shipResources), new Vector3 (0, -15, 0), transform.rotation) as GameObject; 
+		shipToSpawn = Instantiate (Resources.Load<GameObject>(shipResources), new Vector3 (0, -15, 0), transform.rotation); 
 		// Parented under this object, so removing the player removes the ship with it.
 		shipToSpawn.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 
@@ -185,7 +185,7 @@ public class PlayerControllerScript : MonoBehaviour {
 	/// </summary>
 	public void EquipFrame() {
 		frameType = FrameType.BFrame;
-		frame = Instantiate (framePreload, shipToSpawn.transform.position, shipToSpawn.transform.rotation) as GameObject;
+		frame = Instantiate (framePreload, shipToSpawn.transform.position, shipToSpawn.transform.rotation);
 		frame.transform.parent = shipToSpawn.gameObject.transform;
 		shipToSpawn.GetComponent<CoreshipScript> ().ChangeToMode2 ();
 		shipToSpawn.GetComponent<WeaponSystemScript>().triggerFire1 = false;
@@ -197,7 +197,7 @@ public class PlayerControllerScript : MonoBehaviour {
 		frameType = FrameType.BFrame;
 		// The frame prefab and its HUD are found by name under "Player Frames/Frame" and
 		// "HUD/FrameHUD".
-		frame = Instantiate (Resources.Load<GameObject>("Player Frames/Frame"+frameName), shipToSpawn.transform.position, shipToSpawn.transform.rotation) as GameObject;
+		frame = Instantiate (Resources.Load<GameObject>("Player Frames/Frame"+frameName), shipToSpawn.transform.position, shipToSpawn.transform.rotation);
 		frame.transform.parent = shipToSpawn.gameObject.transform;
 		shipToSpawn.GetComponent<CoreshipScript> ().ChangeToMode2 ();
 		shipToSpawn.GetComponent<WeaponSystemScript>().triggerFire1 = false;
@@ -220,21 +220,21 @@ public class PlayerControllerScript : MonoBehaviour {
 
 
 	GameObject ActivateHUD2(GameObject HUDToLoad) {
-		GameObject hud = Instantiate (HUDToLoad, new Vector3 (0, 1, 0), transform.rotation) as GameObject; // Create GUI Manager
+		GameObject hud = Instantiate (HUDToLoad, new Vector3 (0, 1, 0), transform.rotation); // Create GUI Manager
 		hud.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 		hud.GetComponent<HUDControllerScript> ().OnScreen ();
 		return hud;
 	}
 
 	GameObject ActivateHUD2(string HUDName) {
-		GameObject hud = Instantiate (Resources.Load<GameObject>(HUDName), new Vector3 (0, 1, 0), transform.rotation) as GameObject; // Create GUI Manager
+		GameObject hud = Instantiate (Resources.Load<GameObject>(HUDName), new Vector3 (0, 1, 0), transform.rotation); // Create GUI Manager
 		hud.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 		hud.GetComponent<HUDControllerScript> ().OnScreen ();
 		return hud;
 	}
 
 	GameObject ActivateHUD(string HUDName) {
-		GameObject hud = Instantiate (Resources.Load<GameObject>(HUDName), new Vector3 (0, 1, 0), transform.rotation) as GameObject; // Create GUI Manager
+		GameObject hud = Instantiate (Resources.Load<GameObject>(HUDName), new Vector3 (0, 1, 0), transform.rotation); // Create GUI Manager
 		hud.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 		hud.GetComponent<HUDControllerScript> ().OnScreen ();
 		return hud;
@@ -268,7 +268,7 @@ public class PlayerControllerScript : MonoBehaviour {
 
 		//Check if the GuiButton resource exist
 		if (Resources.Load<GameObject> (guiButtonName) != null) {
-			GameObject guiButton = Instantiate (Resources.Load<GameObject> (guiButtonName), new Vector3 (guiX, guiY, 0), shipToSpawn.transform.rotation) as GameObject; 
+			GameObject guiButton = Instantiate (Resources.Load<GameObject> (guiButtonName), new Vector3 (guiX, guiY, 0), shipToSpawn.transform.rotation); 
 			guiButton.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 
 			guiButtonList.Add(guiButton);

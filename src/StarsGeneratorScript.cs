@@ -40,7 +40,7 @@ public class StarsGeneratorScript : MonoBehaviour {
 		for (int i=0;i<10;i++){
 			// Resources.Load runs on every spawn, so the type strings must be valid Resources
 			// paths.
-			star = Instantiate(Resources.Load<GameObject>(star1Type), new Vector3(Random.Range(-8f,8f), Random.Range(-15f,16f), 0), transform.rotation) as GameObject;
+			star = Instantiate(Resources.Load<GameObject>(star1Type), new Vector3(Random.Range(-8f,8f), Random.Range(-15f,16f), 0), transform.rotation);
 			star.transform.parent = transform;
 			star.GetComponent<starScript>().speed = star1Speed;
 		}
@@ -52,7 +52,7 @@ public class StarsGeneratorScript : MonoBehaviour {
 		{
 			// Nebulae spawn higher, at y 25, than stars at y 16, so larger sprites begin
 			// off-screen.
-			nebula = Instantiate(Resources.Load<GameObject>(nebulaType), new Vector3(Random.Range(-8f,8f), 25, 0), transform.rotation) as GameObject;	
+			nebula = Instantiate(Resources.Load<GameObject>(nebulaType), new Vector3(Random.Range(-8f,8f), 25, 0), transform.rotation);	
 			nebula.transform.parent = transform;
 			nebula.GetComponent<MoverScript>().speed=nebulaSpeed;
 			// Next spawn is between nebulaRateMin and nebulaRateMax seconds away; the *Next fields
@@ -62,7 +62,7 @@ public class StarsGeneratorScript : MonoBehaviour {
 		
 		if (Time.time > star1Next) 
 		{
-			star = Instantiate(Resources.Load<GameObject>(star1Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation) as GameObject;	
+			star = Instantiate(Resources.Load<GameObject>(star1Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation);	
 			star.transform.parent = transform;
 			star.GetComponent<starScript>().speed=star1Speed;
 			star1Next = Time.time + Random.Range(star1RateMin,star1RateMax);
@@ -70,7 +70,7 @@ public class StarsGeneratorScript : MonoBehaviour {
 		
 		if (Time.time > star2Next) 
 		{
-			star = Instantiate(Resources.Load<GameObject>(star2Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation) as GameObject;	
+			star = Instantiate(Resources.Load<GameObject>(star2Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation);	
 			star.transform.parent = transform;
 			star.GetComponent<starScript>().speed=star2Speed;
 			star2Next = Time.time + Random.Range(star2RateMin,star2RateMax);
@@ -78,7 +78,7 @@ public class StarsGeneratorScript : MonoBehaviour {
 		
 		if (Time.time > star3Next) 
 		{
-			star = Instantiate(Resources.Load<GameObject>(star3Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation) as GameObject;	
+			star = Instantiate(Resources.Load<GameObject>(star3Type), new Vector3(Random.Range(-8f,8f), 16, 0), transform.rotation);	
 			star.transform.parent = transform;
 			star.GetComponent<starScript>().speed=star3Speed;
 			star3Next = Time.time + Random.Range(star3RateMin,star3RateMax);

@@ -13,7 +13,7 @@ public class TestLevelScript : MonoBehaviour {
 	private static float speedLow = 14;
 	
 	void Start () {
-		levelController = Instantiate (Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation) as GameObject;
+		levelController = Instantiate (Resources.Load<GameObject>("Levels/LevelController"), transform.position, transform.rotation);
 		levelController.transform.parent=gameObject.transform;
 		lc = levelController.GetComponent<LevelControllerScript>();
 		

@@ -92,7 +92,7 @@ public class TurretWeaponSystemScript : MonoBehaviour {
 		// fireRate is the delay in seconds between shots.
 		nextFire = Time.time + fireRate;		
 			// Each shot is turned by a random angle within plus or minus accuracy degrees.
-			myShot = Instantiate (shot, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0, 0, Random.Range(-accuracy, accuracy))) as GameObject;		
+			myShot = Instantiate (shot, shotSpawn.position, shotSpawn.rotation * Quaternion.Euler(0, 0, Random.Range(-accuracy, accuracy)));		
 		
 		if (muzzleSound != null && soundBox.GetComponent<SoundBoxScript>().soundEnabled)	
 		{
@@ -123,7 +123,7 @@ public class TurretWeaponSystemScript : MonoBehaviour {
 		
 		if (muzzleFlash != null) 
 		{
-			myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation) as GameObject;
+			myMuzzleFlash = Instantiate(muzzleFlash, shotSpawn.position, shotSpawn.rotation);
 			myMuzzleFlash.transform.parent = gameObject.transform;
 		}
 		

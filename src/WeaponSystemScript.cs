@@ -165,7 +165,7 @@ public class WeaponSystemScript : MonoBehaviour
 		// point, not its child.
 		gunMountLocation.layer = gameObject.layer;
 		//mount and let the object be a child of the defined parent
-		GameObject gMounted = (GameObject)Instantiate (Resources.Load<GameObject> (gun), gunMountLocation.transform.position, gunMountLocation.transform.rotation);
+		GameObject gMounted = Instantiate (Resources.Load<GameObject> (gun), gunMountLocation.transform.position, gunMountLocation.transform.rotation);
 		gMounted.transform.parent = gunMountLocation.transform.parent;
 		return gMounted;
 	}
