@@ -49,7 +49,7 @@ public class BackgroundGeneratorScript : MonoBehaviour {
 	}
 	
 	private GameObject InitializeObjectBG(string BGName, float valueX, float valueY) {
-		GameObject BG = Instantiate(Resources.Load<GameObject>("Background/"+BGName), new Vector3(valueX,valueY,0f), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+		GameObject BG = Instantiate(Resources.Load<GameObject>("Background/"+BGName), new Vector3(valueX,valueY,0f), Quaternion.identity);
 		BG.transform.parent = transform;
 		return BG;
 	}

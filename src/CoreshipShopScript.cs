@@ -437,7 +437,7 @@ public class CoreshipShopScript : MonoBehaviour {
 		frame[6].worldLock = 3;
 		frame[7].worldLock = 3;
 		
-		for (int i = 0; i < 8; i++) {
+		for (int i = 0; i < frame.Length; i++) {
 			frame[i].mode2 = true;
 			frame[i].description = ReadFile("frame"+i);
 		}

@@ -218,7 +218,7 @@ public class DamageControlSystemScript : MonoBehaviour {
 		
 		if (explosionAnimation != null) {
 			// The explosion spawns unrotated, whatever this object's own rotation.
-			Instantiate(explosionAnimation, transform.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)) );
+			Instantiate(explosionAnimation, transform.position, Quaternion.identity);
 		}
 		
 		if (gameObject.GetComponent<GenericAIScript>() != null) {

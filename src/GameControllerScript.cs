@@ -125,7 +125,7 @@ public class GameControllerScript : MonoBehaviour
         {
             gameStatus = GameStatus.inGame;
 
-            player = Instantiate(Resources.Load<GameObject>("Player 1"), new Vector3(0, 0, 0), transform.rotation);
+            player = Instantiate(Resources.Load<GameObject>("Player 1"), Vector3.zero, transform.rotation);
             Q_LoadPlayerEquipment();
         }
         else
@@ -137,7 +137,7 @@ public class GameControllerScript : MonoBehaviour
             GUIOptionsMenu.SetActive(false);
             GUIShipShop.SetActive(false);
 
-            background = Instantiate(Resources.Load<GameObject>("Background/" + "BG Generator - Orange Nebula (Menu)"), new Vector3(0, 0, 0), transform.rotation);
+            background = Instantiate(Resources.Load<GameObject>("Background/" + "BG Generator - Orange Nebula (Menu)"), Vector3.zero, transform.rotation);
             background.SetActive(false);
 
             // This only queues the intro. The main menu controls and the mainMenu status appear
@@ -234,14 +234,14 @@ public class GameControllerScript : MonoBehaviour
                     break;
 
                 case EventType.displayMessage:
-                    GUIMessage = Instantiate(Resources.Load<GameObject>("Message Centre"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.Euler(0, 0, 0));
+                    GUIMessage = Instantiate(Resources.Load<GameObject>("Message Centre"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.identity);
                     GUIMessage.GetComponent<UnityEngine.UI.Text>().text = myEventStruct.message;
                     GUIMessage.GetComponent<DestroyByTimeScript>().lifetime = myEventStruct.time;
 
                     // Re-parenting to the canvas changes scale and position, so both are set again
                     // afterwards in canvas-local units.
                     GUIMessage.transform.parent = canvasObj.transform;
-                    GUIMessage.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                    GUIMessage.GetComponent<RectTransform>().localScale = Vector3.one;
                     GUIMessage.GetComponent<RectTransform>().localPosition = new Vector3(myEventStruct.x, myEventStruct.y, 0);
                     // Moving it to first sibling draws the message behind the other canvas
                     // elements.

@@ -138,7 +138,7 @@ public class LevelControllerScript : MonoBehaviour {
 					break;
 
 				case EventType.displayMessage:
-					GUIMessage = Instantiate(Resources.Load<GameObject> ("Message Centre (Mesh)"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.Euler(0.0f, 0f, 0.0f));
+					GUIMessage = Instantiate(Resources.Load<GameObject> ("Message Centre (Mesh)"), new Vector3(myEventStruct.x, myEventStruct.y, 0f), Quaternion.identity);
 					GUIMessage.GetComponent<TextMesh>().text = myEventStruct.message;
 					GUIMessage.GetComponent<DestroyByTimeScript>().lifetime = myEventStruct.time;
 					GUIMessage.transform.parent = transform;
@@ -167,7 +167,7 @@ public class LevelControllerScript : MonoBehaviour {
 
 				case EventType.loadBackground:
 					// The background prefab is carried in the enemy field.
-					spawnedItem = Instantiate(myEventStruct.enemy, new Vector3(0,0,0), Quaternion.Euler(0.0f, 0f, 0.0f));
+					spawnedItem = Instantiate(myEventStruct.enemy, Vector3.zero, Quaternion.identity);
 					spawnedItem.transform.parent = transform;
 					break;
 

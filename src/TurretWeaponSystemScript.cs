@@ -52,7 +52,7 @@ public class TurretWeaponSystemScript : MonoBehaviour {
 			Vector3 targetDir = target.transform.position - lockOnTarget.transform.position;
 			// Atan2(x, y) gives degrees from the up axis; for a target straight above the angle is
 			// 0.
-			float angle = Mathf.Atan2(targetDir.x, targetDir.y) * 180 / Mathf.PI;
+			float angle = Mathf.Atan2(targetDir.x, targetDir.y) * Mathf.Rad2Deg;
 			lockOnTarget.transform.rotation = Quaternion.AngleAxis(angle, Vector3.back);		
 			
 
@@ -143,7 +143,7 @@ public class TurretWeaponSystemScript : MonoBehaviour {
 		target = null;
 		trackTarget=false;			
 		// Turns the turret back to its rest rotation over half a second.
-		LeanTween.rotateLocal(gameObject,new Vector3(0,0,0), 0.5f);
+		LeanTween.rotateLocal(gameObject,Vector3.zero, 0.5f);
 	}
 	
 	public void RaiseTurret()
