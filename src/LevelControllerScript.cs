@@ -387,13 +387,11 @@ public class LevelControllerScript : MonoBehaviour {
 	/// Not parented to the controller, so destroying the level does not remove it.
 	/// </summary>
 	public GameObject LoadBackgroundNow(GameObject BG) {
-		GameObject spawnedBG = Instantiate(BG, transform.position, transform.rotation);
-		return spawnedBG;
+		return Instantiate(BG, transform.position, transform.rotation);
 	}
 
 	public GameObject LoadBackgroundNow(string BGName) {
-		GameObject spawnedBG = Instantiate(Resources.Load<GameObject> ("Background/" + BGName), transform.position, transform.rotation);
-		return spawnedBG;
+		return Instantiate(Resources.Load<GameObject> ("Background/" + BGName), transform.position, transform.rotation);
 	}
 
 	public void LaunchItemNow(GameObject myItem, float mySpeed,  string myPath) {
@@ -543,8 +541,7 @@ public class LevelControllerScript : MonoBehaviour {
 	public GameObject RandomEnemy(GameObject[] enemyArray) {
 		// Uniform pick. The upper bound is exclusive, so every index can come up and none lies
 		// past the end.
-		GameObject enemy =  enemyArray[Random.Range(0, enemyArray.Length)];
-		return enemy;
+		return enemyArray[Random.Range(0, enemyArray.Length)];
 	}
 
 	public string RandomPath() {

@@ -48,8 +48,7 @@ public static class SecurePlayerPrefs
 	public static bool HasKey(string key)
 	{
 		string encryptedKey = GenerateMD5(key);
-		bool hasKey = PlayerPrefs.HasKey(encryptedKey);
-		return hasKey;
+		return PlayerPrefs.HasKey(encryptedKey);
 	}
 	
 	/// <summary>
