@@ -53,9 +53,9 @@ public class DESEncryption : IEncryption
                 encryptedStream.Read(iv, 0, iv.Length);
                 var deriveBytes = new Rfc2898DeriveBytes(password, iv, Iterations);
                 var key = deriveBytes.GetBytes(8);
-                using (var encryptor = des.CreateDecryptor(key, iv))
-                using (var encryptStream = new CryptoStream(encryptedStream, encryptor, CryptoStreamMode.Read))
-                using (var reader = new StreamReader(encryptStream))
+                using (var decryptor = des.CreateDecryptor(key, iv))
+                using (var decryptStream = new CryptoStream(encryptedStream, decryptor, CryptoStreamMode.Read))
+                using (var reader = new StreamReader(decryptStream))
                 {
                     plainText = reader.ReadToEnd();
                     return true;
