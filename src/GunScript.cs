@@ -29,7 +29,7 @@ public class GunScript : MonoBehaviour {
 	private GameObject myShot;											//Temporary fired bullets
 	private GameObject myMuzzleFlash;									//Temporary flash animation
 	
-	private GameObject levelController;									//Parent object for instantiation
+	private GameObject gameController;									//Parent object for instantiation
 	
 	private float chargeTimeToCompleteLevel1;							//Functions for charing beams
 	private enum ChargeStatus{idle, charging, level1};					//"			"
@@ -48,7 +48,7 @@ public class GunScript : MonoBehaviour {
 		soundBox = GameObject.Find("[Sound]");
 		audio.volume = soundBox.GetComponent<SoundBoxScript>().GetVolume();
 		
-		levelController = GameObject.Find("[GameController]");
+		gameController = GameObject.Find("[GameController]");
 	}
 	
 	// Update is called once per frame
@@ -123,7 +123,7 @@ public class GunScript : MonoBehaviour {
 				// Player bolts go on layer 9 and enemy bolts on layer 15 so the collision matrix
 				// decides who they can hit.
 				myShot.layer = 9;
-				myShot.transform.parent = levelController.gameObject.transform;
+				myShot.transform.parent = gameController.gameObject.transform;
 			}
 		}
 		else{
@@ -132,7 +132,7 @@ public class GunScript : MonoBehaviour {
 			}
 			else{
 				myShot.layer = 15;
-				myShot.transform.parent = levelController.gameObject.transform;
+				myShot.transform.parent = gameController.gameObject.transform;
 			}
 		}
 		
