@@ -13,7 +13,7 @@ public class DamageControlSystemScript : MonoBehaviour {
 	public int hitPointsMax;
 	public float hitPointsPercentage;
 	private Vector3 repelPlayerVector3;
-	private int hitpointsDelta;
+	private int hitpointsPlayer;
 	private int hitpointsEnemy;
 	
 	public bool Invulnerability;
@@ -153,9 +153,9 @@ public class DamageControlSystemScript : MonoBehaviour {
 					hitpointsEnemy = other.GetComponent<DamageControlSystemScript>().hitPoints;
 					// Each side takes the other's hit points as damage, read before either one is
 					// changed, e.g. 10 vs 4 deals 4 to this side and 10 to the enemy.
-					hitpointsDelta = hitPoints;
+					hitpointsPlayer = hitPoints;
 					ApplyDamage(hitpointsEnemy, gameObject.tag);
-					other.gameObject.GetComponent<DamageControlSystemScript>().ApplyDamage(hitpointsDelta, gameObject.tag);
+					other.gameObject.GetComponent<DamageControlSystemScript>().ApplyDamage(hitpointsPlayer, gameObject.tag);
 				}
 			} else if (other.gameObject.layer == 12) { /*PowerUp or CW processing */
 				if (other.gameObject.name.Contains("PowerUp")) {
