@@ -128,9 +128,9 @@ public class Blueship2WeaponSystemScript : MonoBehaviour {
 	/// The missile prefab is loaded from Resources and parented to this ship so it moves with it.
 	/// </summary>
 	private GameObject MountMissile(string missile, GameObject MissileMountLocation) {
-		GameObject temp = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
-		temp.transform.parent = gameObject.transform;
-		return temp;
+		GameObject mountedMissile = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
+		mountedMissile.transform.parent = gameObject.transform;
+		return mountedMissile;
 	}
 
 }

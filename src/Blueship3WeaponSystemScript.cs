@@ -152,9 +152,9 @@ public class Blueship3WeaponSystemScript : MonoBehaviour {
 	}
 
 	private GameObject MountMissile(string missile, GameObject MissileMountLocation) {
-		GameObject temp = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
-		temp.transform.parent = gameObject.transform;
-		return temp;
+		GameObject mountedMissile = Instantiate(Resources.Load<GameObject>(missile), MissileMountLocation.transform.position, MissileMountLocation.transform.rotation);
+		mountedMissile.transform.parent = gameObject.transform;
+		return mountedMissile;
 	}
 
 }
