@@ -77,7 +77,7 @@ public class PlayerControllerScript : MonoBehaviour {
 			PlayerEnableWeapons();
 		}
 
-		CoreShipHUD = ActivateHUD2(CoreshipHUDPreload);
+		CoreShipHUD = ActivateHUD(CoreshipHUDPreload);
 
 		framePreload = gameController.GetComponent<GameControllerScript> ().PlayerEquippedFrame ();
 		BFrameHUDPreload = gameController.GetComponent<GameControllerScript> ().PlayerEquippedFrameHUD ();
@@ -189,7 +189,7 @@ public class PlayerControllerScript : MonoBehaviour {
 		frame.transform.parent = shipToSpawn.gameObject.transform;
 		shipToSpawn.GetComponent<CoreshipScript> ().ChangeToMode2 ();
 		shipToSpawn.GetComponent<WeaponSystemScript>().triggerFire1 = false;
-		BFrameHUD = ActivateHUD2(BFrameHUDPreload);
+		BFrameHUD = ActivateHUD(BFrameHUDPreload);
 		frame.GetComponent<DamageControlSystemScript>().HUDUpdate();
 	}
 
@@ -201,7 +201,7 @@ public class PlayerControllerScript : MonoBehaviour {
 		frame.transform.parent = shipToSpawn.gameObject.transform;
 		shipToSpawn.GetComponent<CoreshipScript> ().ChangeToMode2 ();
 		shipToSpawn.GetComponent<WeaponSystemScript>().triggerFire1 = false;
-		BFrameHUD = ActivateHUD2("HUD/FrameHUD"+frameName);
+		BFrameHUD = ActivateHUD("HUD/FrameHUD"+frameName);
 		frame.GetComponent<DamageControlSystemScript>().HUDUpdate();
 	}
 
@@ -219,15 +219,8 @@ public class PlayerControllerScript : MonoBehaviour {
 
 
 
-	GameObject ActivateHUD2(GameObject HUDToLoad) {
+	GameObject ActivateHUD(GameObject HUDToLoad) {
 		GameObject hud = Instantiate (HUDToLoad, new Vector3 (0, 1, 0), transform.rotation); // Create GUI Manager
-		hud.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
-		hud.GetComponent<HUDControllerScript> ().OnScreen ();
-		return hud;
-	}
-
-	GameObject ActivateHUD2(string HUDName) {
-		GameObject hud = Instantiate (Resources.Load<GameObject>(HUDName), new Vector3 (0, 1, 0), transform.rotation); // Create GUI Manager
 		hud.transform.parent = gameObject.transform; //to group up all instantiated guis under the player object, to allow object destroy when game is restart
 		hud.GetComponent<HUDControllerScript> ().OnScreen ();
 		return hud;
