@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class CoreshipShopScript : MonoBehaviour {
     
@@ -256,7 +255,6 @@ public class CoreshipShopScript : MonoBehaviour {
 	}
 
     private static string passkey = "PASSKEY_PLACEHOLDER";
-    private static Dictionary<string, int> au;
 	
 	public void UpgradeMainWeapon() {
         if (weaponMainLevel < (weapon.Length - 1) && credits >= weapon[weaponMainLevel + 1].cost)
