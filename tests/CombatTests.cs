@@ -23,7 +23,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void Job10_FlightAndFire()
+	public void FlightAndFire()
 	{
 		Game game = Play.Start(true);
 		game.Run("wait 0.5");
@@ -55,7 +55,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void Job11_FramesInPlay()
+	public void FramesInPlay()
 	{
 		Game game = Stages.With(false, "frameEquipped", "2", "frameData", "aabaaaaa");
 		game.Enter("Sector 1-1");
@@ -109,7 +109,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void Job12_CombatAndRewards()
+	public void CombatAndRewards()
 	{
 		Game game = Play.Start(true);
 		game.Run("wait 0.5", "axis Fire1 1");
@@ -149,7 +149,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void Job13_EnemyWeapons()
+	public void EnemyWeapons()
 	{
 		Game game = Stages.With(true, "hpLevel", "10", "weaponMainLevel", "8");
 		game.Run("wait 0.5");
@@ -187,7 +187,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void Job18_SceneryAndEffects()
+	public void SceneryAndEffects()
 	{
 		Game game = Play.Start();
 		game.Enter("Sector 1-1");

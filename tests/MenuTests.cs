@@ -1,4 +1,4 @@
-// Jobs 1-7, 17 and 19: title, options, credits, clear data, stage select, ship shop, store and
+// The menus: title, options, credits, clear data, stage select, ship shop, store and
 // saved data, driven through the scene as the start builds it.
 using System.IO;
 using GoogleMobileAds.Common;

@@ -68,7 +68,7 @@ static class Stages
 public class StageTests
 {
 	[Fact]
-	public void Job08_WorldOneStagePlaysThrough()
+	public void WorldOneStagePlaysThrough()
 	{
 		Game game = Play.Start();
 		game.Enter("Sector 1-1");
@@ -94,7 +94,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Job09_BossAndGeneratedStages()
+	public void BossAndGeneratedStages()
 	{
 		Game game = Stages.With(false, "World 1", "6", "weaponMainLevel", "5", "hpLevel", "10");
 		game.Enter("Sector 1-Boss");
@@ -119,7 +119,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Job14_PlayerDeath()
+	public void PlayerDeath()
 	{
 		Game game = Stages.With(false, "World 1", "6");
 		game.Enter("Sector 1-Boss");
@@ -134,7 +134,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Job15_Pause()
+	public void Pause()
 	{
 		Game game = Play.Start();
 		game.Enter("Sector 1-1");
@@ -169,7 +169,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Job16_BannerHidesInPlay()
+	public void BannerHidesInPlay()
 	{
 		Game game = Play.Start();
 		game.Run("wait 4");
@@ -183,7 +183,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Job20_DebugStartsInPlay()
+	public void DebugStartsInPlay()
 	{
 		Game game = Stages.With(true, "weaponMainLevel", "3", "hpLevel", "1");
 		game.Run("wait 0.5");
