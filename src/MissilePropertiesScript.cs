@@ -15,30 +15,30 @@ public class MissilePropertiesScript : MonoBehaviour {
 
 		if (gameObject.layer == 15 || gameObject.layer == 16) { //player weapon layers
 
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 14); // player weapon layer vs parrys
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 15); // player weapon layer vs player weapon layer
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 16);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 17);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 9); // player weapon layer vs enemy weapon layers
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 10);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 11);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 14); // player weapon layer vs parrys
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 15); // player weapon layer vs player weapon layer
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 16);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 17);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 9); // player weapon layer vs enemy weapon layers
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 10);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 11);
 			
 		}
 
 		if (gameObject.layer == 9 || gameObject.layer == 10) { //Enemy and turret weapon layers
 
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 8); //Turret weapons Vs Immobolizer
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 9); //Turret weapons vs Turret weapons layer
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 10);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 11);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 15); //Turret weapons vs player weapons layer
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 16);
-			Physics2D.IgnoreLayerCollision( (gameObject.layer), 17);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 8); //Turret weapons Vs Immobolizer
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 9); //Turret weapons vs Turret weapons layer
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 10);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 11);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 15); //Turret weapons vs player weapons layer
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 16);
+			Physics2D.IgnoreLayerCollision(gameObject.layer, 17);
 
 		}
 
-		Physics2D.IgnoreLayerCollision( (gameObject.layer), 0); //projectile vs background
-		Physics2D.IgnoreLayerCollision( (gameObject.layer), 12); // inert layer exploding gameobject. "Stationary"
+		Physics2D.IgnoreLayerCollision(gameObject.layer, 0); //projectile vs background
+		Physics2D.IgnoreLayerCollision(gameObject.layer, 12); // inert layer exploding gameobject. "Stationary"
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
